@@ -1,0 +1,30 @@
+using UnityEngine;
+using TMPro;
+
+[RequireComponent(typeof(TextMeshProUGUI))]
+public class TextBox : MonoBehaviour
+{
+    public TextMeshProUGUI textMesh;
+
+    private string text;
+    private bool active = false;
+
+    private void Update()
+    {
+        // Typing is ignored while the game is paused or the box is inactive.
+        if(GameManager.Instance.GamePaused() || !active) return;
+        if(Input.anyKey)
+        {
+            // Appends the characters typed this frame, and the mesh shows the full accumulated
+            // text.
+            string input = Input.inputString;
+            text += input;
+            UpdateTextMesh();
+        }
+    }
+
+    private void UpdateTextMesh()
+    {
+        textMesh.text = text;
+    }
+}
