@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 [RequireComponent(typeof(Animator))]
 public class Cutscene : MonoBehaviour
@@ -32,6 +31,6 @@ public class Cutscene : MonoBehaviour
     /// </summary>
     public void LoadScene(int index)
     {
-        SceneManager.LoadScene(index);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(index);
     }
 }

@@ -7,7 +7,7 @@ public class TextBox : MonoBehaviour
     public TextMeshProUGUI textMesh;
 
     private string text;
-    private bool active = false;
+    public bool active = false;
 
     private void Update()
     {
