@@ -91,7 +91,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Return,
         KeypadEnter,
         Escape

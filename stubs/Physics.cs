@@ -57,7 +57,6 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic,
-        Kinematic,
         Static
     }
 
@@ -71,14 +70,13 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public RigidbodyType2D bodyType;
-        public float mass = 1;
         public float drag;
         public Vector2 velocity;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
             if (bodyType != RigidbodyType2D.Dynamic) return;
-            velocity += (mode == ForceMode2D.Impulse ? force : force * Time.deltaTime) / mass;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.deltaTime;
         }
 
         internal void Step(float deltaTime)
