@@ -30,13 +30,13 @@ public class MenuTransform
         if (!add)
         {
             transform.localPosition = Vector3.Lerp(transform.localPosition, pos, lerpToSpeed);
-            transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, new Vector3(0, 0, rot), lerpToSpeed);
+            transform.localEulerAngles = new Vector3(0, 0, Mathf.LerpAngle(transform.localEulerAngles.z, rot, lerpToSpeed));
             transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(scale.x, scale.y, 1), lerpToSpeed);
         }
         else
         {
             transform.localPosition = Vector3.Lerp(transform.localPosition, startTransform.pos + pos, lerpToSpeed);
-            transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, new Vector3(0, 0, startTransform.rot) + new Vector3(0, 0, rot), lerpToSpeed);
+            transform.localEulerAngles = new Vector3(0, 0, Mathf.LerpAngle(transform.localEulerAngles.z, startTransform.rot + rot, lerpToSpeed));
             transform.localScale = Vector3.Lerp(transform.localScale, startTransform.scale + new Vector3(scale.x, scale.y, 1), lerpToSpeed);
         }
     }

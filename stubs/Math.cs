@@ -69,6 +69,8 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         // Clamped, and b itself from t = 1 on.
         public static float Lerp(float a, float b, float t) => t >= 1 ? b : a + (b - a) * Clamp01(t);
+        // The short way round, in degrees.
+        public static float LerpAngle(float a, float b, float t) => a + (((b - a) % 360 + 540) % 360 - 180) * Clamp01(t);
     }
 
     public static class Random

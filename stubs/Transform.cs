@@ -10,7 +10,14 @@ namespace UnityEngine
         Transform parentTransform;
 
         public Vector3 localPosition { get; set; }
-        public Vector3 localEulerAngles { get; set; }
+        Vector3 euler;
+
+        // Read back between 0 and 360, as the engine does.
+        public Vector3 localEulerAngles
+        {
+            get => euler;
+            set => euler = new Vector3(value.x, value.y, (value.z % 360 + 360) % 360);
+        }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 forward => new Vector3(0, 0, 1);
         public Vector3 lossyScale => parent ? Vector3.Scale(parent.lossyScale, localScale) : localScale;

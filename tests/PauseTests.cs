@@ -18,6 +18,15 @@ public class PauseTests : GameTest
     }
 
     [Fact]
+    public void MenuTurnsTheShortWayToANegativeAngle()
+    {
+        Find<Menu>("Pause menu").closedTransform.rot = -10;
+        Run("wait 0.1");
+        float z = Find<Transform>("Pause menu").localEulerAngles.z;
+        Assert.InRange(z, 350, 360);
+    }
+
+    [Fact]
     public void ExitToMenuResumesAndLoadsSceneZero()
     {
         Run("key Escape", "wait 0.5");
