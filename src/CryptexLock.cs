@@ -44,16 +44,16 @@ public class CryptexLock : Item
     {
         // Each piece gets its own impulse so the contents and the lock parts scatter in different
         // directions.
-        PhysicsItem contents1 = Instantiate(contentsPrefab1, transform.position, transform.rotation) as PhysicsItem;
+        PhysicsItem contents1 = Instantiate(contentsPrefab1, transform.position, transform.rotation);
         contents1.AddForce(new Vector2(-5f, 10f), ForceMode2D.Impulse);
 
-        PhysicsItem contents2 = Instantiate(contentsPrefab2, transform.position, transform.rotation) as PhysicsItem;
+        PhysicsItem contents2 = Instantiate(contentsPrefab2, transform.position, transform.rotation);
         contents2.AddForce(new Vector2(-3f, -5f), ForceMode2D.Impulse);
 
-        PhysicsItem lockItem = Instantiate(unlockedLockPrefab, transform.position, transform.rotation) as PhysicsItem;
+        PhysicsItem lockItem = Instantiate(unlockedLockPrefab, transform.position, transform.rotation);
         lockItem.AddForce(new Vector2(15, 0.5f), ForceMode2D.Impulse);
 
-        PhysicsItem lockEnd = Instantiate(lockEndPrefab, lockEndSpawn.position, lockEndSpawn.rotation) as PhysicsItem;
+        PhysicsItem lockEnd = Instantiate(lockEndPrefab, lockEndSpawn.position, lockEndSpawn.rotation);
         lockEnd.AddForce(new Vector2(-20f, -1f), ForceMode2D.Impulse);
 
         AudioManager.Instance.PlaySound("Open Lock");
