@@ -48,7 +48,7 @@ public class ItemManager : MonoBehaviour
 
                 // Spawns at y 15, above the view, and stays non-interactable until it lands at
                 // (4.75, 0).
-                Item item = Instantiate(itemPrefab, new Vector2(4.75f, 15), Quaternion.Euler(0, 0, 0));
+                Item item = Instantiate(itemPrefab, new Vector2(4.75f, 15), Quaternion.identity);
 
                 AudioManager.Instance.PlaySound(item.dropSound);
 

@@ -59,6 +59,7 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
 
+        public static Quaternion identity => Euler(0, 0, 0);
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
     }
 
