@@ -17,8 +17,7 @@ public class TextBox : MonoBehaviour
         {
             // Appends the characters typed this frame, and the mesh shows the full accumulated
             // text.
-            string input = Input.inputString;
-            text += input;
+            text += Input.inputString;
             UpdateTextMesh();
         }
     }
