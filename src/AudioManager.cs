@@ -136,9 +136,9 @@ public class AudioManager : MonoBehaviour
 
     private AudioSource CreateTempAudioSource(AudioClip clip, Vector3 pos, float spacialBlend, float volume = 1, float minDistance = 5, bool looping = false)
     {
-        GameObject gameObject = new GameObject("One shot audio");
-        gameObject.transform.position = pos;
-        AudioSource aS = gameObject.AddComponent<AudioSource>();
+        GameObject audioObject = new GameObject("One shot audio");
+        audioObject.transform.position = pos;
+        AudioSource aS = audioObject.AddComponent<AudioSource>();
         aS.clip = clip;
         aS.spatialBlend = spacialBlend;
         aS.minDistance = minDistance;
@@ -148,7 +148,7 @@ public class AudioManager : MonoBehaviour
         aS.pitch = audioSource.pitch;
         aS.loop = looping;
         aS.Play();
-        gameObject.AddComponent<AudioDestroyAfterDuration>();
+        audioObject.AddComponent<AudioDestroyAfterDuration>();
 
         return aS;
     }
