@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a display title for a backdrop; nothing shown here reads it.
+/// Holds a display title for a backdrop.
 /// </summary>
 public class Backdrop : MonoBehaviour
 {

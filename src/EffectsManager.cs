@@ -64,7 +64,6 @@ public class EffectsManager : MonoBehaviour
                 return obj.GetComponent<ParticleSystem>();
             }
         }
-        // This check always passes, because empty names have already returned above.
         if (effectName != "")
         {
             Debug.Log("No particle effect called " + effectName);

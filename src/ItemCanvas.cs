@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds two flags only; nothing in this class reads them.
+/// An area that items are kept inside: minimiseItems shows them small there, overWindow marks the
+/// window.
 /// </summary>
 public class ItemCanvas : MonoBehaviour
 {

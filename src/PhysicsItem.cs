@@ -18,8 +18,8 @@ public class PhysicsItem : Item
     public override void LeftClickDown()
     {
         base.LeftClickDown();
-        // Grabbing freezes the body and turns off its collider, so physics no longer fights the
-        // drag; nothing shown here re-enables them.
+        // Grabbing freezes the body and turns off its collider for good, so physics no longer fights
+        // the drag.
         rb.bodyType = RigidbodyType2D.Static;
         itemCollider.enabled = false;
     }

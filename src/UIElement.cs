@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Declares no members, so it adds nothing beyond MonoBehaviour.
+/// The base of the elements on a menu.
 /// </summary>
 public class UIElement : MonoBehaviour
 {
